@@ -1122,9 +1122,9 @@ namespace DemoApiCSharp
 				string kundnamn = new string(' ', 50);
 				error = Api.AdkGetStr(pData2, (Int32) ktypes.SQL_CINV_KUNDNAMN, ref kundnamn, 50);
 				Int32 datum = 0;
-				// The due date goes under the column headed invoice date and the invoice date
-				// under the one headed due date, matching the column order in FKT_LIST.
-				error = Api.AdkGetDate(pData2, (Int32) ktypes.SQL_CINV_FORFALLODATUM, ref datum);
+				// The invoice date goes under Fakturadatum and the due date under Förfallodatum,
+				// matching the column order in FKT_LIST.
+				error = Api.AdkGetDate(pData2, (Int32) ktypes.SQL_CINV_FAKTURADATUM, ref datum);
 				// Dates come back as an integer and are converted to text in an 11-character
 				// buffer.
 				string datumStr = new string(' ', 11);
@@ -1132,7 +1132,7 @@ namespace DemoApiCSharp
 				Double kr = 0;
 				error = Api.AdkGetDouble(pData2, (Int32) ktypes.SQL_CINV_TOTALTOREAD, ref kr);
 				
-				error = Api.AdkGetDate(pData2, (Int32) ktypes.SQL_CINV_FAKTURADATUM, ref datum);
+				error = Api.AdkGetDate(pData2, (Int32) ktypes.SQL_CINV_FORFALLODATUM, ref datum);
 				string bet = new string(' ', 11);
 				error = Api.AdkLongToDate(datum, ref bet, 11);
 				
