@@ -283,10 +283,7 @@ namespace AdkNetWrapper
 		
 		public static ADKERROR AdkFind2(Int32 pData, Int32 key)
 		{
-			Buffer b;
-			List<Record> register;
-			Int32 rc = Open(pData, out b, out register);
-			return rc != 0 ? Result(rc) : Load(b, Stored(b, register));
+			return Run(pData, (b, register) => Load(b, Stored(b, register)));
 		}
 		
 		/// <summary>
@@ -295,12 +292,11 @@ namespace AdkNetWrapper
 		/// </summary>
 		public static ADKERROR AdkAdd(Int32 pData)
 		{
-			Buffer b;
-			List<Record> register;
-			Int32 rc = Open(pData, out b, out register);
-			if (rc != 0) {
-				return Result(rc);
-			}
+			return Run(pData, Add);
+		}
+		
+		static ADKERROR Add(Buffer b, List<Record> register)
+		{
 			Record r = b.Rec;
 			if (b.Type == CUST) {
 				if (String.IsNullOrWhiteSpace(r.Get<string>((Int32) ktypes.SQl_KUND_KUNDNR))) {
@@ -391,18 +387,19 @@ namespace AdkNetWrapper
 		}
 		
 		/// <summary>
-		/// Finds the handle and the open company's register of its record type.
+		/// Runs a record call on the handle and the open company's register of its record type.
 		/// </summary>
-		static Int32 Open(Int32 pData, out Buffer b, out List<Record> register)
+		static ADKERROR Run(Int32 pData, Func<Buffer, List<Record>, ADKERROR> call)
 		{
-			register = null;
+			Buffer b;
+			List<Record> register;
 			if (!buffers.TryGetValue(pData, out b)) {
-				return ERR_HANDLE;
+				return Result(ERR_HANDLE);
 			}
 			if (company == null) {
-				return ERR_NOTOPEN;
+				return Result(ERR_NOTOPEN);
 			}
-			return company.TryGetValue(b.Type, out register) ? 0 : ERR_HANDLE;
+			return company.TryGetValue(b.Type, out register) ? call(b, register) : Result(ERR_HANDLE);
 		}
 		
 		/// <summary>
@@ -430,36 +427,28 @@ namespace AdkNetWrapper
 		/// </summary>
 		static ADKERROR Walk(Int32 pData, Boolean next)
 		{
-			Buffer b;
-			List<Record> register;
-			Int32 rc = Open(pData, out b, out register);
-			if (rc != 0) {
-				return Result(rc);
-			}
-			if (next && b.Cursor == null) {
-				return Result(NOTFOUND);
-			}
-			Int32 key = KeyField(b.Type);
-			return Load(b, register.Find(r => !next || Comparer.Default.Compare(r.Get<object>(key), b.Cursor) > 0));
+			return Run(pData, (b, register) => {
+				if (next && b.Cursor == null) {
+					return Result(NOTFOUND);
+				}
+				Int32 key = KeyField(b.Type);
+				return Load(b, register.Find(r => !next || Comparer.Default.Compare(r.Get<object>(key), b.Cursor) > 0));
+			});
 		}
 		
 		static ADKERROR Replace(Int32 pData, Boolean delete)
 		{
-			Buffer b;
-			List<Record> register;
-			Int32 rc = Open(pData, out b, out register);
-			if (rc != 0) {
-				return Result(rc);
-			}
-			Int32 i = register.IndexOf(Stored(b, register));
-			if (i < 0) {
-				return Result(NOTFOUND);
-			}
-			register.RemoveAt(i);
-			if (!delete) {
-				register.Add(b.Rec.Copy());
-			}
-			return Save(b.Type, register);
+			return Run(pData, (b, register) => {
+				Int32 i = register.IndexOf(Stored(b, register));
+				if (i < 0) {
+					return Result(NOTFOUND);
+				}
+				register.RemoveAt(i);
+				if (!delete) {
+					register.Add(b.Rec.Copy());
+				}
+				return Save(b.Type, register);
+			});
 		}
 		
 		/// <summary>
