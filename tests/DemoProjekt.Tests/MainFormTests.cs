@@ -308,10 +308,8 @@ namespace DemoProjekt.Tests
 		public void ListaShowsDatesAndTotals()
 		{
 			OpenWithCustomers();
-			using (NewCInv dialog = new NewCInv()) {
-				Modal(() => dialog.ShowDialog(), d => SaveInvoice(d, "1002"));
-			}
-			((TabControl) Find(form, "tabControl1")).SelectedIndex = 1;
+			NewInvoice("1002");
+			List("FKT_LIST").Items.Clear();
 			Press(form, "KFKT_BN_LIST");
 			string due = DateTime.Today.AddDays(30).ToString("yyyy-MM-dd");
 			Assert.Equal(new[] { "1", "Beta AB", today, "24", due }, Row(List("FKT_LIST").Items.Cast<ListViewItem>().Single()));
