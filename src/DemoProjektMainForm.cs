@@ -759,8 +759,8 @@ namespace DemoApiCSharp
 		}
 		#endregion
 		/// <summary>
-		/// Customer record handle from AdkCreateData; zero means no company has been opened yet,
-		/// and exit only frees it when non-zero.
+		/// Customer record handle from AdkCreateData; zero means no company is open, and close,
+		/// a failed open and exit only free it when non-zero.
 		/// </summary>
 		private int  pData;
 		/// <summary>
@@ -832,8 +832,15 @@ namespace DemoApiCSharp
                     Int32 size = 0;
                     Api.AdkGetErrorText(ref error, size, ref s, 200);
                     MessageBox.Show(s);
-                    // A failed open leaves the buttons disabled and the handles unset.
+                    // A failed open frees the handles, unsets them and disables the buttons, also when
+                    // a company was open before.
+                    if (pData != 0){
+                        Api.AdkDeleteStruct(pData);
+                        Api.AdkDeleteStruct(pData2);
+                    }
                     pData = 0;
+                    pData2 = 0;
+                    ChangeEnable(false);
                     return;
                 }
 
@@ -860,8 +867,13 @@ namespace DemoApiCSharp
 		
 		void CloseFtg_Click(object sender, EventArgs e)
 		{
-			// The handles are neither freed nor reset here; reopening a company creates new ones
-			// over them.
+			// The handles are freed and reset here; reopening a company creates new ones.
+			if (pData != 0){
+				Api.AdkDeleteStruct(pData);
+				Api.AdkDeleteStruct(pData2);
+			}
+			pData = 0;
+			pData2 = 0;
 			Api.AdkClose();
 			ChangeEnable(false);
 		}
@@ -898,12 +910,11 @@ namespace DemoApiCSharp
 		#region customer
 		/// <summary>
 		/// Rebuilds the customer list by walking pData from the first record until the cursor
-		/// reports not-found.
+		/// reports not-found or another error.
 		/// </summary>
 		void ShowKundList(){
 			KUNDLISTA.Items.Clear();
-			// Any error from AdkFirst is shown, but the loop still runs unless that error was the
-			// not-found code.
+			// Any error from AdkFirst is shown, and the loop then does not run.
 			error = Api.AdkFirst(pData);
 			if (error.lRc != 0)
             {
@@ -913,9 +924,8 @@ namespace DemoApiCSharp
                 MessageBox.Show(s);
             }
             Int32 count = 0;
-            // The loop stops only on the not-found code; any other error code from AdkNext keeps
-            // it running.
-            while (error.lRc != (int)ktypes.ADKERROR_NOTFOUND){
+            // The loop stops on the not-found code or any other error code from AdkNext.
+            while (error.lRc == 0){
 				// Each field is read into a space-filled buffer whose length is passed as the size
 				// limit, here 16 characters for the customer number.
 				string nr = new string(' ', 16);
@@ -1083,8 +1093,9 @@ namespace DemoApiCSharp
                 	MessageBox.Show(s);
                 	return;
 				}
-			// After a delete a new customer handle is made and moved to the first record to refill
-			// the fields; the previous handle is not freed here.
+			// After a delete the customer handle is freed, and a new one is made and moved to the
+			// first record to refill the fields.
+			Api.AdkDeleteStruct(pData);
 			pData = Api.AdkCreateData((Int32) ktypes.KRECTYPE_CUST);
 			error = Api.AdkFirst(pData);
 			if (error.lRc != 0){
@@ -1116,7 +1127,7 @@ namespace DemoApiCSharp
 			Int32 count = 0;
 			// Only AdkNextEx's result decides the loop; the field reads also assign error, but
 			// each iteration overwrites it again before the check.
-			while (error.lRc != (Int32) ktypes.ADKERROR_NOTFOUND){
+			while (error.lRc == 0){
 				Double fakturanr = 0;
 				error = Api.AdkGetDouble(pData2, (Int32) ktypes.SQL_CINV_FAKTURANR, ref fakturanr); 
 				string kundnamn = new string(' ', 50);
@@ -1257,7 +1268,8 @@ namespace DemoApiCSharp
 							MessageBox.Show(s);
 					}
 					// A new invoice handle replaces pData2 after every delete attempt; the
-					// previous handle is not freed here.
+					// previous handle is freed first.
+					Api.AdkDeleteStruct(pData2);
 					pData2 = Api.AdkCreateData((int) ktypes.KRECTYPE_CINVOICE);
 				}catch{
 				}

@@ -210,6 +210,21 @@ namespace DemoProjekt.Tests
 			Press(form, "KFKT_BN_LIST");
 			Assert.Equal("Beta AB", List("FKT_LIST").Items[0].SubItems[1].Text);
 		}
+		
+		[Fact]
+		public void ListsStopOnReadError()
+		{
+			OpenWithCustomers();
+			NewInvoice("1002");
+			// The company is closed behind the form's back, so that reading the registers fails.
+			AdkNetWrapper.Api.AdkClose();
+			Modal(() => Press(form, "KFKT_BN_LIST"));
+			((TabControl) Find(form, "tabControl1")).SelectedIndex = 0;
+			Modal(() => Press(form, "KUND_BN_SHOW"));
+			Assert.Equal(new[] { "Inget företag är öppet", "Inget företag är öppet" }, messages);
+			Assert.Empty(List("KUNDLISTA").Items);
+			Assert.Empty(List("FKT_LIST").Items);
+		}
 		#endregion
 		
 		#region Customers
