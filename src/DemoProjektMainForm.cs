@@ -1009,9 +1009,9 @@ namespace DemoApiCSharp
 		{
 			if (KUNDLISTA.FocusedItem != null){
 				string kundnr = KUNDLISTA.FocusedItem.Text;
-				// Field id 0 is set to the list row's text, the customer number shown in the first
-				// column, before the lookup by the customer-number key.
-				Api.AdkSetStr(pData, 0, ref kundnr);
+				// The customer number is set to the list row's text, shown in the first column,
+				// before the lookup by the customer-number key.
+				Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_KUNDNR, ref kundnr);
 				error = Api.AdkFind2(pData, (Int32) KeyNumbers.custKey_kundnr);
 				if (error.lRc != 0){
 					string s = new string(' ', 200);
