@@ -970,12 +970,12 @@ namespace DemoApiCSharp
 			KUND_KORTNAMN_BOX.Text = kortnamn;
 
 			// The same int is reused for both flags; any non-zero value counts as checked.
-			Int32 ready = 0;
-			Api.AdkGetBool(pData, (Int32)ktypes.SQL_KUND_EUKUND, ref ready);
-			KUND_EU.Checked = ready == 0 ? false : true;
+			Int32 flag = 0;
+			Api.AdkGetBool(pData, (Int32)ktypes.SQL_KUND_EUKUND, ref flag);
+			KUND_EU.Checked = flag == 0 ? false : true;
 			
-			Api.AdkGetBool(pData, (Int32)ktypes.SQL_KUND_EXPORTKUND, ref ready);
-			KUND_EXPORT.Checked = ready == 0 ? false : true;
+			Api.AdkGetBool(pData, (Int32)ktypes.SQL_KUND_EXPORTKUND, ref flag);
+			KUND_EXPORT.Checked = flag == 0 ? false : true;
 		}
 		
 		/// <summary>
@@ -983,21 +983,21 @@ namespace DemoApiCSharp
 		/// delete.
 		/// </summary>
 		void GetDataFromFieldKund(){
-			string nr = KUND_KUNDNR_BOX.Text;
-			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_KUNDNR, ref nr);
-			nr = KUND_NAMN_BOX.Text;
-			Api.AdkSetStr(pData, (Int32) ktypes.SQL_KUND_NAMN, ref nr);
-			nr = KUND_ORGNR_BOX.Text;
-			Api.AdkSetStr(pData, (Int32) ktypes.SQL_KUND_ORGNR, ref nr);
-			nr = KUND_TELEFON_BOX.Text;
-			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_TELEFON, ref nr);
-			nr = KUND_KORTNAMN_BOX.Text;
-			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_KORTNAMN, ref nr);
+			string str = KUND_KUNDNR_BOX.Text;
+			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_KUNDNR, ref str);
+			str = KUND_NAMN_BOX.Text;
+			Api.AdkSetStr(pData, (Int32) ktypes.SQL_KUND_NAMN, ref str);
+			str = KUND_ORGNR_BOX.Text;
+			Api.AdkSetStr(pData, (Int32) ktypes.SQL_KUND_ORGNR, ref str);
+			str = KUND_TELEFON_BOX.Text;
+			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_TELEFON, ref str);
+			str = KUND_KORTNAMN_BOX.Text;
+			Api.AdkSetStr(pData, (Int32) ktypes.SQl_KUND_KORTNAMN, ref str);
 			// Check boxes are stored as 1 or 0.
-			Int32 ready = KUND_EU.Checked ? 1 : 0;
-			Api.AdkSetBool(pData, (Int32)ktypes.SQL_KUND_EUKUND, ready);
-			ready = KUND_EXPORT.Checked ? 1 : 0;
-			Api.AdkSetBool(pData, (Int32)ktypes.SQL_KUND_EXPORTKUND, ready);
+			Int32 flag = KUND_EU.Checked ? 1 : 0;
+			Api.AdkSetBool(pData, (Int32)ktypes.SQL_KUND_EUKUND, flag);
+			flag = KUND_EXPORT.Checked ? 1 : 0;
+			Api.AdkSetBool(pData, (Int32)ktypes.SQL_KUND_EXPORTKUND, flag);
 		}
 		
 		void KUND_BN_SHOW_Click(object sender, EventArgs e)
