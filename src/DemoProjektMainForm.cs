@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AdkNetWrapper;
-using DemoApiCSharp;
 
 #endregion
 
